@@ -1,0 +1,208 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using System.Xml;
+using System.Data.SqlClient;
+
+namespace Alpha.Contable.InsertaCAE
+{
+    public partial class FrmMain : Form
+    {
+        /// <summary>
+        /// One instance is kept for all file picks. A full read overwrites all seven fields, and a
+        /// read that throws partway leaves old and new values mixed.
+        /// </summary>
+        Factura factura;
+
+        public FrmMain()
+        {
+            InitializeComponent();
+            factura = new Factura();
+        }
+        
+        private void btn_buscarArchivo_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog fileDialog = new OpenFileDialog();
+            // A cancelled dialog leaves FileName empty, so the path box is cleared and the earlier
+            // values stay loaded.
+            fileDialog.ShowDialog();
+            txtPathXML.Text = fileDialog.FileName;
+            if (!String.IsNullOrEmpty(fileDialog.FileName))
+            {
+                LeerXML();
+                Cargarlbl();
+            }
+        }
+
+        private void Cargarlbl()
+        {
+            lbl_NumeroFactura.Text = ("Nro. Factura: " + factura.NroFactura);
+            lblCAE.Text = ("CAE: " + factura.CAE);
+            lbl_vento.Text = ("Fecha vencimiento: " + factura.VencimientoCAE);
+            lblFEchaProceso.Text = ("Fecha proceso: " + factura.FechaProceso);
+            lbl_PtoVEnta.Text = ("Punto de venta: " + factura.PtoVta);
+            lb_comprobanteID.Text = ("Comprobante ID: " + factura.CbteTipo);
+        }
+
+        private void LeerXML()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(txtPathXML.Text);  
+
+            XmlNodeList node_NroFactura = doc.GetElementsByTagName("CbteDesde");
+            // Each lookup takes the first element with that tag anywhere in the document. A
+            // missing tag makes [0] return null, so InnerText throws and the exception leaves the
+            // click handler.
+            factura.NroFactura = node_NroFactura[0].InnerText;
+
+            XmlNodeList node_CAE = doc.GetElementsByTagName("CodAutorizacion");
+            factura.CAE = node_CAE[0].InnerText;
+
+            XmlNodeList node_FchVto = doc.GetElementsByTagName("FchVto");
+            factura.VencimientoCAE = node_FchVto[0].InnerText;
+
+            XmlNodeList node_FchProceso = doc.GetElementsByTagName("FchProceso");
+            factura.FechaProceso = node_FchProceso[0].InnerText;
+
+            XmlNodeList node_PtoVta = doc.GetElementsByTagName("PtoVta");
+            factura.PtoVta = node_PtoVta[0].InnerText;
+
+            XmlNodeList node_CbteTipo = doc.GetElementsByTagName("CbteTipo");
+            factura.CbteTipo = RetornarEquivalenciaComprobante(node_CbteTipo[0].InnerText);
+
+            XmlNodeList node_Resultado = doc.GetElementsByTagName("Resultado");
+            factura.LetraFactura = node_Resultado[0].InnerText;
+        }
+       
+        private void Form1_Load(object sender, EventArgs e)
+        {
+            // An empty Connection means the entity was not found or the lookup failed. The return
+            // stops forzaStore from running before the exit takes effect.
+            DataAccessConfig.Conectar("HISTORIAL");
+            if (String.IsNullOrEmpty(DataAccessConfig.Connection))
+            {
+                MessageBox.Show(@"Para que este programa funcione, es necesario que la entidad CONTABLE exista en el DataAccessConfig (no lee el DataAccessConfigContable).");
+                Application.Exit();
+                return;
+            }
+            else
+            {
+                forzaStore();
+            }
+        }
+
+        /// <summary>
+        /// Maps the reply's CbteTipo to the value stored in idCOmprobante: 001, 006, 019 and 1 give
+        /// 3; 003, 008 and 021 give 12; 002, 007 and 020 give 13. Matching is on exact text, so any
+        /// other code gives an empty string, never null.
+        /// </summary>
+        private string RetornarEquivalenciaComprobante(string ID)
+        {
+            string mID = "";
+            if (ID == "001" || ID == "006" || ID == "019" || ID == "1")
+            {
+                mID = "3";
+            }
+            if (ID == "003" || ID == "008" || ID == "021" )
+            {
+                mID = "12";
+            }
+            if (ID == "002" || ID == "007"|| ID == "020")
+            {
+                mID = "13";
+            }
+            return mID;
+        }
+
+        private void forzaStore()
+        {
+            try { //Force si no existe, el primer momento que se ejecuta en vez de enviar un error.
+                using (var conn = new System.Data.SqlClient.SqlConnection(DataAccessConfig.Connection))
+                {
+                    using (var com = new System.Data.SqlClient.SqlCommand())
+                    {
+                        com.Connection = conn;
+                        conn.Open();
+                        com.CommandType = System.Data.CommandType.Text;
+                        // CREATE PROCEDURE fails once sp_updateCAE exists, and that error goes to
+                        // the catch below, which is how every run after the first is handled. The
+                        // procedure only touches rows whose fe_cae_nro is still empty.
+                        com.CommandText = "create procedure sp_updateCAE(@fe_cae_nro nvarchar(35),@FE_F_VtoCAE nvarchar(35),@FE_IdProceso nvarchar(35),@FE_N_Factura nvarchar(35),@n_comprobante_letra varchar(50),@n_comprobante_sucursal varchar(50),@n_comprobante numeric(18,0),@idCOmprobante  numeric(18,0)) as update ventas_header set fe_cae_nro = @fe_cae_nro,FE_F_VtoCAE = @FE_F_VtoCAE, FE_IdProceso = @FE_IdProceso, FE_N_Factura = @FE_N_Factura  where n_comprobante_letra = @n_comprobante_letra  and n_comprobante_sucursal = @n_comprobante_sucursal and n_comprobante = @FE_N_Factura and idCOmprobante = @idCOmprobante AND fe_cae_nro = ''";
+                        com.ExecuteNonQuery();
+                    }
+                }
+            }
+            catch(Exception)
+            {
+                // Every exception from this block ends here under the same message, whatever its
+                // cause.
+                Log.Add("El store sp_updateCAE ya existe");
+                //el sp ya existía, le damos aceptar igual.
+            }
+            
+        }
+
+
+        private void btn_insertarCAE_Click(object sender, EventArgs e)
+        {
+            // UpdateCAE shows its own error box first, so a failure shows two messages.
+            if (UpdateCAE())
+            {
+                MessageBox.Show("Realizado");
+            }
+            else
+            {
+                MessageBox.Show("Hubo un error al intentar actualizar el CAE");
+            }
+        }
+
+        private bool UpdateCAE()
+        {
+            try
+            {
+                Utils.setDebug("Entre al store");
+                Log.Add("sp_updateCAE(@fe_cae_nro nvarchar(35),@FE_F_VtoCAE nvarchar(35),@FE_IdProceso nvarchar(35),@FE_N_Factura nvarchar(35),@n_comprobante_letra varchar(50),@n_comprobante_sucursal varchar(50),@n_comprobante numeric(18,0),@idCOmprobante  numeric(18,0))as"
+                + "update ventas_header set fe_cae_nro = " + factura.CAE + ",FE_F_VtoCAE = " + factura.VencimientoCAE + ""
+                + ", FE_IdProceso = " + factura.FechaProceso + ", FE_N_Factura = " + factura.NroFactura + "  " 
+                + "where n_comprobante_letra = " + factura.LetraFactura + "  and n_comprobante_sucursal = " + factura.PtoVta + "" 
+                + "and n_comprobante = " + factura.NroFactura + " and idCOmprobante = " + factura.CbteTipo + " AND fe_cae_nro = ''");
+                using (var conn = new System.Data.SqlClient.SqlConnection(DataAccessConfig.Connection))
+                {
+                    using (var com = new System.Data.SqlClient.SqlCommand())
+                    {
+                        com.Connection = conn;
+                        conn.Open();
+                        com.Parameters.AddWithValue("@fe_cae_nro", factura.CAE);
+                        com.Parameters.AddWithValue("@FE_F_VtoCAE", factura.VencimientoCAE);
+                        com.Parameters.AddWithValue("@FE_IdProceso", factura.FechaProceso);
+                        com.Parameters.AddWithValue("@FE_N_Factura", factura.NroFactura);
+                        com.Parameters.AddWithValue("@n_comprobante_letra", factura.LetraFactura);
+                        com.Parameters.AddWithValue("@n_comprobante_sucursal", factura.PtoVta);
+                        com.Parameters.AddWithValue("@n_comprobante", Convert.ToDouble(factura.NroFactura));
+                        if (factura.CbteTipo != null)
+                        { 
+                            com.Parameters.AddWithValue("@idCOmprobante", factura.CbteTipo);
+                        }
+                        else
+                        {
+                            com.Parameters.AddWithValue("@idCOmprobante", DBNull.Value);
+                        }
+                        com.CommandType = CommandType.StoredProcedure;
+                        // This sets 90 seconds instead of the default 30.
+                        com.CommandTimeout = 90;
+                        com.CommandText = "sp_updateCAE";
+                        com.ExecuteNonQuery();
+                        // True means the call ran, even when no row matched; the affected row
+                        // count is not checked.
+                        return true;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error al insertar CAE" + ex.Message.ToString());
+                return false;
+            }
+        }
+    }
+}
