@@ -41,9 +41,9 @@ namespace Alpha.Contable.InsertaCAE.Tests
             return typeof(FrmMain).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
         }
 
-        static string Text(FrmMain form, string control)
+        static Control Field(FrmMain form, string control)
         {
-            return ((Control)typeof(FrmMain).GetField(control, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Text;
+            return (Control)typeof(FrmMain).GetField(control, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         /// <summary>A form that has read a reply file, as btn_buscarArchivo_Click does after the dialog.</summary>
@@ -54,7 +54,7 @@ namespace Alpha.Contable.InsertaCAE.Tests
                 + "</CbteTipo><PtoVta>2</PtoVta><Resultado>A</Resultado><CodAutorizacion>71234567890123</CodAutorizacion>"
                 + "<FchVto>20261223</FchVto><FchProceso>20261213103000</FchProceso></ResultGet></RespuestaConsulta>");
             FrmMain form = new FrmMain();
-            ((TextBox)typeof(FrmMain).GetField("txtPathXML", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Text = path;
+            Field(form, "txtPathXML").Text = path;
             Call(form, "LeerXML");
             return form;
         }
@@ -74,12 +74,12 @@ namespace Alpha.Contable.InsertaCAE.Tests
             FrmMain form = Leer("006");
             Call(form, "Cargarlbl");
 
-            Assert.Equal("Nro. Factura: 150", Text(form, "lbl_NumeroFactura"));
-            Assert.Equal("CAE: 71234567890123", Text(form, "lblCAE"));
-            Assert.Equal("Fecha vencimiento: 20261223", Text(form, "lbl_vento"));
-            Assert.Equal("Fecha proceso: 20261213103000", Text(form, "lblFEchaProceso"));
-            Assert.Equal("Punto de venta: 2", Text(form, "lbl_PtoVEnta"));
-            Assert.Equal("Comprobante ID: 3", Text(form, "lb_comprobanteID"));
+            Assert.Equal("Nro. Factura: 150", Field(form, "lbl_NumeroFactura").Text);
+            Assert.Equal("CAE: 71234567890123", Field(form, "lblCAE").Text);
+            Assert.Equal("Fecha vencimiento: 20261223", Field(form, "lbl_vento").Text);
+            Assert.Equal("Fecha proceso: 20261213103000", Field(form, "lblFEchaProceso").Text);
+            Assert.Equal("Punto de venta: 2", Field(form, "lbl_PtoVEnta").Text);
+            Assert.Equal("Comprobante ID: 3", Field(form, "lb_comprobanteID").Text);
         }
 
         [Fact]
