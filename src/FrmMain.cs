@@ -9,8 +9,8 @@ namespace Alpha.Contable.InsertaCAE
     public partial class FrmMain : Form
     {
         /// <summary>
-        /// One instance is kept for all file picks. A full read overwrites all seven fields, and a
-        /// read that throws partway leaves old and new values mixed.
+        /// The invoice of the last reply file that was read in full. A read that fails leaves it as it
+        /// was.
         /// </summary>
         Factura factura;
 
@@ -29,8 +29,15 @@ namespace Alpha.Contable.InsertaCAE
             txtPathXML.Text = fileDialog.FileName;
             if (!String.IsNullOrEmpty(fileDialog.FileName))
             {
-                LeerXML();
-                Cargarlbl();
+                try
+                {
+                    LeerXML();
+                    Cargarlbl();
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("Error al leer el archivo" + ex.Message.ToString());
+                }
             }
         }
 
@@ -48,11 +55,11 @@ namespace Alpha.Contable.InsertaCAE
         {
             XmlDocument doc = new XmlDocument();
             doc.Load(txtPathXML.Text);  
+            Factura factura = new Factura();
 
             XmlNodeList node_NroFactura = doc.GetElementsByTagName("CbteDesde");
             // Each lookup takes the first element with that tag anywhere in the document. A
-            // missing tag makes [0] return null, so InnerText throws and the exception leaves the
-            // click handler.
+            // missing tag makes [0] return null, so InnerText throws before the invoice is kept.
             factura.NroFactura = node_NroFactura[0].InnerText;
 
             XmlNodeList node_CAE = doc.GetElementsByTagName("CodAutorizacion");
@@ -69,9 +76,9 @@ namespace Alpha.Contable.InsertaCAE
 
             XmlNodeList node_CbteTipo = doc.GetElementsByTagName("CbteTipo");
             factura.CbteTipo = RetornarEquivalenciaComprobante(node_CbteTipo[0].InnerText);
+            factura.LetraFactura = RetornarLetraComprobante(node_CbteTipo[0].InnerText);
 
-            XmlNodeList node_Resultado = doc.GetElementsByTagName("Resultado");
-            factura.LetraFactura = node_Resultado[0].InnerText;
+            this.factura = factura;
         }
        
         private void Form1_Load(object sender, EventArgs e)
@@ -114,6 +121,28 @@ namespace Alpha.Contable.InsertaCAE
             return mID;
         }
 
+        /// <summary>
+        /// The invoice letter of the reply's CbteTipo: 001, 002, 003 and 1 give A; 006, 007 and 008
+        /// give B; 019, 020 and 021 give E. Any other code gives an empty string.
+        /// </summary>
+        private string RetornarLetraComprobante(string ID)
+        {
+            string mLetra = "";
+            if (ID == "001" || ID == "002" || ID == "003" || ID == "1")
+            {
+                mLetra = "A";
+            }
+            if (ID == "006" || ID == "007" || ID == "008")
+            {
+                mLetra = "B";
+            }
+            if (ID == "019" || ID == "020" || ID == "021")
+            {
+                mLetra = "E";
+            }
+            return mLetra;
+        }
+
         private void forzaStore()
         {
             try { //Force si no existe, el primer momento que se ejecuta en vez de enviar un error.
@@ -132,12 +161,14 @@ namespace Alpha.Contable.InsertaCAE
                     }
                 }
             }
-            catch(Exception)
+            catch(SqlException ex) when (ex.Number == 2714)
             {
-                // Every exception from this block ends here under the same message, whatever its
-                // cause.
                 Log.Add("El store sp_updateCAE ya existe");
                 //el sp ya existía, le damos aceptar igual.
+            }
+            catch(Exception ex)
+            {
+                Log.Add("No se pudo crear el store sp_updateCAE" + ex.ToString());
             }
             
         }
@@ -145,7 +176,8 @@ namespace Alpha.Contable.InsertaCAE
 
         private void btn_insertarCAE_Click(object sender, EventArgs e)
         {
-            // UpdateCAE shows its own error box first, so a failure shows two messages.
+            // UpdateCAE shows its own error box first when the call fails, so that failure shows two
+            // messages.
             if (UpdateCAE())
             {
                 MessageBox.Show("Realizado");
@@ -179,7 +211,7 @@ namespace Alpha.Contable.InsertaCAE
                         com.Parameters.AddWithValue("@n_comprobante_letra", factura.LetraFactura);
                         com.Parameters.AddWithValue("@n_comprobante_sucursal", factura.PtoVta);
                         com.Parameters.AddWithValue("@n_comprobante", Convert.ToDouble(factura.NroFactura));
-                        if (factura.CbteTipo != null)
+                        if (!String.IsNullOrEmpty(factura.CbteTipo))
                         { 
                             com.Parameters.AddWithValue("@idCOmprobante", factura.CbteTipo);
                         }
@@ -191,10 +223,8 @@ namespace Alpha.Contable.InsertaCAE
                         // This sets 90 seconds instead of the default 30.
                         com.CommandTimeout = 90;
                         com.CommandText = "sp_updateCAE";
-                        com.ExecuteNonQuery();
-                        // True means the call ran, even when no row matched; the affected row
-                        // count is not checked.
-                        return true;
+                        // False when no row matched, or the invoice already holds a CAE.
+                        return com.ExecuteNonQuery() > 0;
                     }
                 }
             }

@@ -80,6 +80,11 @@ namespace Alpha.Contable.InsertaCAE.Tests
             Assert.Equal("Fecha proceso: 20261213103000", Field(form, "lblFEchaProceso").Text);
             Assert.Equal("Punto de venta: 2", Field(form, "lbl_PtoVEnta").Text);
             Assert.Equal("Comprobante ID: 3", Field(form, "lb_comprobanteID").Text);
+
+            File.WriteAllText(Field(form, "txtPathXML").Text, "<RespuestaConsulta><ResultGet><CbteDesde>151</CbteDesde></ResultGet></RespuestaConsulta>");
+            Assert.Throws<TargetInvocationException>(() => Call(form, "LeerXML"));
+            Call(form, "Cargarlbl");
+            Assert.Equal("Nro. Factura: 150", Field(form, "lbl_NumeroFactura").Text);
         }
 
         [Fact]
@@ -109,7 +114,8 @@ namespace Alpha.Contable.InsertaCAE.Tests
         [Fact]
         public void forzaStore_CreaElProcedimientoUnaSolaVez()
         {
-            Sql("delete from procedures");
+            Sql("delete from procedures; delete from ventas_header;"
+                + "insert into ventas_header (n_comprobante_letra, n_comprobante_sucursal, n_comprobante, idCOmprobante) values ('B', '2', 150, 3)");
             DataAccessConfig.Conectar("HISTORIAL");
             FrmMain form = Leer("006");
 
@@ -124,17 +130,18 @@ namespace Alpha.Contable.InsertaCAE.Tests
         public void UpdateCAE_EscribeElCAEEnLaFacturaSinCAE()
         {
             DataAccessConfig.Conectar("HISTORIAL");
-            FrmMain form = Leer("001");
+            FrmMain form = Leer("006");
             Call(form, "forzaStore");
             Sql("delete from ventas_header;"
-                + "insert into ventas_header (n_comprobante_letra, n_comprobante_sucursal, n_comprobante, idCOmprobante) values ('A', '2', 150, 3), ('A', '2', 151, 3);"
-                + "insert into ventas_header (n_comprobante_letra, n_comprobante_sucursal, n_comprobante, idCOmprobante, fe_cae_nro) values ('A', '2', 150, 3, '999');");
+                + "insert into ventas_header (n_comprobante_letra, n_comprobante_sucursal, n_comprobante, idCOmprobante) values ('B', '2', 150, 3), ('B', '2', 151, 3);"
+                + "insert into ventas_header (n_comprobante_letra, n_comprobante_sucursal, n_comprobante, idCOmprobante, fe_cae_nro) values ('B', '2', 150, 3, '999');");
 
             Assert.True((bool)Call(form, "UpdateCAE"));
 
             Assert.Equal("71234567890123|20261223|20261213103000|150", Sql("select fe_cae_nro || '|' || FE_F_VtoCAE || '|' || FE_IdProceso || '|' || FE_N_Factura from ventas_header where n_comprobante = 150 and fe_cae_nro <> '999'"));
             Assert.Equal(2L, Sql("select count(*) from ventas_header where FE_F_VtoCAE is null"));
             Assert.Equal(1L, Sql("select count(*) from ventas_header where n_comprobante = 151 and fe_cae_nro = ''"));
+            Assert.False((bool)Call(form, "UpdateCAE"));
         }
     }
 }
