@@ -30,12 +30,12 @@ namespace Alpha.Contable.InsertaCAE
             try
             {
                 xml = _damMain.getDatosConexion(Entidad);
-                if ((xml) != null && xml.Tipo == Tipos.SQL2000)
+                if (xml != null && xml.Tipo == Tipos.SQL2000)
                 {
                     tipoDeConexion = xml.Tipo.ToString();
                     Connection = xml.ConnectionStringNet;
                 }
-                if ((xml) != null && xml.Tipo == Tipos.Access2000)
+                if (xml != null && xml.Tipo == Tipos.Access2000)
                 {
                     tipoDeConexion = xml.Tipo.ToString();
                     Connection = xml.ConnectionStringNet;
