@@ -35,9 +35,9 @@ namespace Alpha.Contable.InsertaCAE
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.btn_insertarCAE = new System.Windows.Forms.Button();
             this.groupBox4 = new System.Windows.Forms.GroupBox();
-            this.lbl_PtoVEnta = new System.Windows.Forms.Label();
-            this.lblFEchaProceso = new System.Windows.Forms.Label();
-            this.lbl_vento = new System.Windows.Forms.Label();
+            this.lbl_PtoVenta = new System.Windows.Forms.Label();
+            this.lblFechaProceso = new System.Windows.Forms.Label();
+            this.lbl_Vencimiento = new System.Windows.Forms.Label();
             this.lblCAE = new System.Windows.Forms.Label();
             this.lbl_NumeroFactura = new System.Windows.Forms.Label();
             this.lb_comprobanteID = new System.Windows.Forms.Label();
@@ -101,9 +101,9 @@ namespace Alpha.Contable.InsertaCAE
             // 
             this.groupBox4.Controls.Add(this.lb_comprobanteID);
             this.groupBox4.Controls.Add(this.lbl_NumeroFactura);
-            this.groupBox4.Controls.Add(this.lbl_PtoVEnta);
-            this.groupBox4.Controls.Add(this.lblFEchaProceso);
-            this.groupBox4.Controls.Add(this.lbl_vento);
+            this.groupBox4.Controls.Add(this.lbl_PtoVenta);
+            this.groupBox4.Controls.Add(this.lblFechaProceso);
+            this.groupBox4.Controls.Add(this.lbl_Vencimiento);
             this.groupBox4.Controls.Add(this.lblCAE);
             this.groupBox4.Location = new System.Drawing.Point(15, 118);
             this.groupBox4.Name = "groupBox4";
@@ -112,35 +112,35 @@ namespace Alpha.Contable.InsertaCAE
             this.groupBox4.TabStop = false;
             this.groupBox4.Text = "Lectura obtenida del XML";
             // 
-            // lbl_PtoVEnta
+            // lbl_PtoVenta
             // 
-            this.lbl_PtoVEnta.AutoSize = true;
-            this.lbl_PtoVEnta.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lbl_PtoVEnta.Location = new System.Drawing.Point(18, 202);
-            this.lbl_PtoVEnta.Name = "lbl_PtoVEnta";
-            this.lbl_PtoVEnta.Size = new System.Drawing.Size(118, 17);
-            this.lbl_PtoVEnta.TabIndex = 3;
-            this.lbl_PtoVEnta.Text = "Punto de venta";
+            this.lbl_PtoVenta.AutoSize = true;
+            this.lbl_PtoVenta.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lbl_PtoVenta.Location = new System.Drawing.Point(18, 202);
+            this.lbl_PtoVenta.Name = "lbl_PtoVenta";
+            this.lbl_PtoVenta.Size = new System.Drawing.Size(118, 17);
+            this.lbl_PtoVenta.TabIndex = 3;
+            this.lbl_PtoVenta.Text = "Punto de venta";
             // 
-            // lblFEchaProceso
+            // lblFechaProceso
             // 
-            this.lblFEchaProceso.AutoSize = true;
-            this.lblFEchaProceso.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblFEchaProceso.Location = new System.Drawing.Point(18, 159);
-            this.lblFEchaProceso.Name = "lblFEchaProceso";
-            this.lblFEchaProceso.Size = new System.Drawing.Size(115, 17);
-            this.lblFEchaProceso.TabIndex = 2;
-            this.lblFEchaProceso.Text = "Fecha proceso";
+            this.lblFechaProceso.AutoSize = true;
+            this.lblFechaProceso.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblFechaProceso.Location = new System.Drawing.Point(18, 159);
+            this.lblFechaProceso.Name = "lblFechaProceso";
+            this.lblFechaProceso.Size = new System.Drawing.Size(115, 17);
+            this.lblFechaProceso.TabIndex = 2;
+            this.lblFechaProceso.Text = "Fecha proceso";
             // 
-            // lbl_vento
+            // lbl_Vencimiento
             // 
-            this.lbl_vento.AutoSize = true;
-            this.lbl_vento.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lbl_vento.Location = new System.Drawing.Point(18, 116);
-            this.lbl_vento.Name = "lbl_vento";
-            this.lbl_vento.Size = new System.Drawing.Size(96, 17);
-            this.lbl_vento.TabIndex = 1;
-            this.lbl_vento.Text = "Vencimiento";
+            this.lbl_Vencimiento.AutoSize = true;
+            this.lbl_Vencimiento.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lbl_Vencimiento.Location = new System.Drawing.Point(18, 116);
+            this.lbl_Vencimiento.Name = "lbl_Vencimiento";
+            this.lbl_Vencimiento.Size = new System.Drawing.Size(96, 17);
+            this.lbl_Vencimiento.TabIndex = 1;
+            this.lbl_Vencimiento.Text = "Vencimiento";
             // 
             // lblCAE
             // 
@@ -204,9 +204,9 @@ namespace Alpha.Contable.InsertaCAE
         private System.Windows.Forms.Button btn_insertarCAE;
         private System.Windows.Forms.GroupBox groupBox4;
         private System.Windows.Forms.Label lblCAE;
-        private System.Windows.Forms.Label lbl_PtoVEnta;
-        private System.Windows.Forms.Label lblFEchaProceso;
-        private System.Windows.Forms.Label lbl_vento;
+        private System.Windows.Forms.Label lbl_PtoVenta;
+        private System.Windows.Forms.Label lblFechaProceso;
+        private System.Windows.Forms.Label lbl_Vencimiento;
         private System.Windows.Forms.Label lbl_NumeroFactura;
         private System.Windows.Forms.Label lb_comprobanteID;
     }

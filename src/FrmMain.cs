@@ -45,9 +45,9 @@ namespace Alpha.Contable.InsertaCAE
         {
             lbl_NumeroFactura.Text = ("Nro. Factura: " + factura.NroFactura);
             lblCAE.Text = ("CAE: " + factura.CAE);
-            lbl_vento.Text = ("Fecha vencimiento: " + factura.VencimientoCAE);
-            lblFEchaProceso.Text = ("Fecha proceso: " + factura.FechaProceso);
-            lbl_PtoVEnta.Text = ("Punto de venta: " + factura.PtoVta);
+            lbl_Vencimiento.Text = ("Fecha vencimiento: " + factura.VencimientoCAE);
+            lblFechaProceso.Text = ("Fecha proceso: " + factura.FechaProceso);
+            lbl_PtoVenta.Text = ("Punto de venta: " + factura.PtoVta);
             lb_comprobanteID.Text = ("Comprobante ID: " + factura.CbteTipo);
         }
 

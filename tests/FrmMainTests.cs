@@ -76,9 +76,9 @@ namespace Alpha.Contable.InsertaCAE.Tests
 
             Assert.Equal("Nro. Factura: 150", Field(form, "lbl_NumeroFactura").Text);
             Assert.Equal("CAE: 71234567890123", Field(form, "lblCAE").Text);
-            Assert.Equal("Fecha vencimiento: 20261223", Field(form, "lbl_vento").Text);
-            Assert.Equal("Fecha proceso: 20261213103000", Field(form, "lblFEchaProceso").Text);
-            Assert.Equal("Punto de venta: 2", Field(form, "lbl_PtoVEnta").Text);
+            Assert.Equal("Fecha vencimiento: 20261223", Field(form, "lbl_Vencimiento").Text);
+            Assert.Equal("Fecha proceso: 20261213103000", Field(form, "lblFechaProceso").Text);
+            Assert.Equal("Punto de venta: 2", Field(form, "lbl_PtoVenta").Text);
             Assert.Equal("Comprobante ID: 3", Field(form, "lb_comprobanteID").Text);
 
             File.WriteAllText(Field(form, "txtPathXML").Text, "<RespuestaConsulta><ResultGet><CbteDesde>151</CbteDesde></ResultGet></RespuestaConsulta>");
